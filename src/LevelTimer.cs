@@ -7,6 +7,7 @@ public class LevelTimer : MonoBehaviour {
 
 	private float timer;
 	public int score;
+	public int death;
 
 	void Start () 
 	{

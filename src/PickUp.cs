@@ -4,7 +4,7 @@ public class PickUp : MonoBehaviour {
 
 
 	public float rotationSpeed = 100;
-	public newTimer NewTimer;
+	public LevelTimer NewTimer;
 	public AudioClip Fis;
 
 	// Use this for initialization

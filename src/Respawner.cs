@@ -8,7 +8,7 @@ public class Respawner : MonoBehaviour {
 	public GameObject mann;
 	public GravityController stopMove;
 
-	public newTimer death1;
+	public LevelTimer death1;
 
 	// Use this for initialization
 	void Start () {
