@@ -17,9 +17,10 @@ public static class Level {
 		}
 		Transform spawner = Place ("Spawner", new Vector3 (0, 0.5f, 0), Vector3.zero).transform;
 
-		GameObject runner = Place ("Runner", spawner.position, new Vector3 (1, 1, 1));
+		GameObject runner = Place ("Runner", spawner.position, Vector3.zero);
 		runner.tag = "Player";
 		runner.AddComponent<Rigidbody> ();
+		runner.AddComponent<Collider> ();
 		GravityController gravity = runner.AddComponent<GravityController> ();
 		PlayerMovement movement = runner.AddComponent<PlayerMovement> ();
 
