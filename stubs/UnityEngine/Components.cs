@@ -84,11 +84,13 @@ namespace UnityEngine
 				float near = 0, far = distance;
 				for (int axis = 0; axis < 3; axis++) {
 					float low = box.transform.position[axis] - box.size[axis] / 2 - origin[axis], high = low + box.size[axis];
+					if (direction[axis] == 0) {
+						if (low > 0 || high < 0)
+							far = -1;
+						continue;
+					}
 					float enter = low / direction[axis], exit = high / direction[axis];
-					if (direction[axis] != 0)
-						(near, far) = (Math.Max (near, Math.Min (enter, exit)), Math.Min (far, Math.Max (enter, exit)));
-					else if (low > 0 || high < 0)
-						far = -1;
+					(near, far) = (Math.Max (near, Math.Min (enter, exit)), Math.Min (far, Math.Max (enter, exit)));
 				}
 				if (near <= far)
 					return true;
