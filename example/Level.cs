@@ -39,6 +39,7 @@ public static class Level {
 		hud.AddComponent<GUIText> ();
 		LevelTimer levelTimer = hud.AddComponent<LevelTimer> ();
 		movement.timerScript = hud.AddComponent<Timer> ();
+		movement.timerScript.player = movement;
 
 		PickUp pickUp = Place ("PickUp", new Vector3 (50, 0.5f, 0), new Vector3 (1, 1, 1)).AddComponent<PickUp> ();
 		pickUp.GetComponent<Collider> ().isTrigger = true;

@@ -16,6 +16,7 @@ public class GravityController : MonoBehaviour {
 	private bool leftWallGrav = false;
 	
 	private bool isGrounded;
+	private bool wasGrounded = true;
 	RaycastHit hit;
 	Vector3 dir;
 
@@ -45,13 +46,15 @@ public class GravityController : MonoBehaviour {
 		keyListener();
 
 
-		// Speed drops to 2 in the air. hasStop keeps it from returning to 35 on landing.
-		if(!isGrounded){
+		// Speed drops to 2 on leaving the surface and returns to 35 on landing, unless hasStop. In
+		// between it keeps what other scripts set.
+		if(!isGrounded && wasGrounded){
 			speed = 2;
 		}
-		else if(isGrounded && !hasStop){
+		else if(isGrounded && !wasGrounded && !hasStop){
 			speed = 35;
 		}
+		wasGrounded = isGrounded;
 
 	
 		// playerAllignment is the up vector, so the runner turns to stand on whichever surface

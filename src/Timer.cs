@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Splits level time into 3D and 2D time, keeping its own view state from F presses.
+/// Splits level time into 3D and 2D time, following the player's view.
 /// </summary>
 public class Timer : MonoBehaviour {
 
@@ -17,12 +17,13 @@ public class Timer : MonoBehaviour {
 	private int percent2D;
 
 	private bool inThirdPerson = true;
+	public PlayerMovement player;
 
 	void Update () {
 
 		mainTimer = Time.timeSinceLevelLoad;
 
-		if (Input.GetKeyDown ("f")) 
+		if (inThirdPerson != player.thirdPerson) 
 		{
 			// tempTime marks when the current stretch began.
 			tempTime = mainTimer;

@@ -34,9 +34,8 @@ public class JobTests {
 			Assert.Equal ((5, 0), (gravity.speed, gravity.graviditet));
 			Engine.Run (1);
 		}
-		Engine.Run (1);
-		Assert.Equal (20, gravity.graviditet);
-		Engine.Run (20);
+		Engine.Run (21);
+		Assert.Equal ((50, 20), (gravity.speed, gravity.graviditet));
 		Assert.True (view.parent == null && movement.flipped);
 		Near (runner.transform.position - new Vector3 (0, 0, 23.5f), view.position);
 		Assert.Equal (Quaternion.identity, view.rotation);
@@ -144,12 +143,12 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void FDuringTheSwapIsIgnoredButTimerCountsIt ()
+	public void FDuringTheSwapIsIgnoredByTimerToo ()
 	{
 		Press ("f", 10);
 		Press ("f", 60);
 		Assert.True (movement.flipped);
-		Assert.Equal ("% in 3D:  84", GUI.labels[7]);
+		Assert.Equal ("% in 3D:  0", GUI.labels[7]);
 	}
 
 	[Fact]
