@@ -47,7 +47,7 @@ public class Respawner : MonoBehaviour {
 				stopMove.hasStop = true;
 			death1.death ++;
 			stopMove.speed = 0;
-		    eksplosjon.gameObject.active = true;
+		    eksplosjon.active = true;
 			
 			StartCoroutine (WaitForExplosion());
 			

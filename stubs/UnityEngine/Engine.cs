@@ -82,7 +82,6 @@ namespace UnityEngine
 			transform = AddComponent<Transform> ();
 		}
 
-		public GameObject gameObject => this;
 		public Renderer renderer => GetComponent<Renderer> ();
 
 		public T AddComponent<T> () where T : Component, new ()
