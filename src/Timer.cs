@@ -57,7 +57,7 @@ public class Timer : MonoBehaviour {
 
 		// Example: 30 s in 3D out of 40 s gives 75, and 2D is shown as the remaining 25.
 		percent3D = Mathf.FloorToInt (time_3d * 100 / mainTimer);
-		percent2D = Mathf.FloorToInt (100 - percent3D);
+		percent2D = 100 - percent3D;
 	}
 	void OnGUI()
 	{
