@@ -117,7 +117,7 @@ public class GravityController : MonoBehaviour {
 			// The ground check reaches dist (3 units) in the current gravity direction.
 			if(Physics.Raycast(transform.position, dir, dist)){
 				isGrounded = true;
-				Debug.DrawRay(transform.position, dir * 3);
+				Debug.DrawRay(transform.position, dir * dist);
 				Debug.Log("Raycasting the ground");
 				}
 			else{
